@@ -17,7 +17,7 @@ public class AdIntergator : MonoBehaviour {
 	{
 		if(CONTROLLER.isAdReceived)
 			return;
-		
+		initAdMob();
 	}
 
 	public void initAdMob () 

@@ -34,7 +34,8 @@ public class GameScreen : MonoBehaviour {
 	
 	void showAd()
 	{
-		
+		AdIntergator.instance.initAd();
+		AdIntergator.instance.showInterstitialAd();
 	}
 	
 	void init()
