@@ -58,8 +58,7 @@ public static class GamePlayer
 		Application.isEditor = false;
 		Scenes.Register();
 		Engine.LoadLevel("Splash");
-		Engine.Frame();
-		Engine.Frame();
+		Act();
 	}
 
 	/// <summary>
@@ -83,11 +82,11 @@ public static class GamePlayer
 				break;
 			case "touch/3":
 				Input.Touch(Number(words[1]), Number(words[2]));
-				Engine.Frame();
+				Act();
 				break;
 			case "release/1":
 				Input.Release();
-				Engine.Frame();
+				Act();
 				break;
 			case "key/2":
 				if(words[1] != "escape")
@@ -95,13 +94,13 @@ public static class GamePlayer
 				else
 				{
 					Input.Press(KeyCode.Escape);
-					Engine.Frame();
+					Act();
 				}
 				break;
 			case "background/1":
 			case "foreground/1":
 				Engine.Broadcast("OnApplicationPause", words[0] == "background");
-				Engine.Frame();
+				Act();
 				break;
 			case "send/3":
 				GameObject target = GameObject.Find(words[1]);
@@ -110,7 +109,7 @@ public static class GamePlayer
 				else
 				{
 					target.SendMessage(words[2]);
-					Engine.Frame();
+					Act();
 				}
 				break;
 			case "state/1":
@@ -125,6 +124,15 @@ public static class GamePlayer
 		}
 		Engine.Output(answer);
 		return !Application.quitRequested;
+	}
+
+	/// <summary>
+	/// After an action, two frames: one in which it takes effect, one in which what it made starts.
+	/// </summary>
+	static void Act()
+	{
+		Engine.Frame();
+		Engine.Frame();
 	}
 
 	static object Copy(object value)
@@ -161,7 +169,7 @@ public static class GamePlayer
 			else
 			{
 				control.Tap();
-				Engine.Frame();
+				Act();
 				return "ok";
 			}
 		}
