@@ -68,10 +68,13 @@ public sealed class Session
 	}
 
 	/// <summary>
-	/// Puts a falling object just above the ship, as if it had fallen there, and lets it land.
+	/// Puts a falling object clear above the ship, then just above it, as if it had fallen there,
+	/// and lets it land.
 	/// </summary>
 	public string Drop(Component falling)
 	{
+		falling.transform.position = ShipMovment.instance.transform.position + new Vector3(0, 3, 0);
+		Do("wait 0.02");
 		falling.transform.position = ShipMovment.instance.transform.position + new Vector3(0, 0.5f, 0);
 		return Do("wait 0.05");
 	}
