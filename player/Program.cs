@@ -177,7 +177,7 @@ public static class GamePlayer
 	}
 
 	/// <summary>
-	/// One line of the game's state, then one for each shown screen, bubble and pickup.
+	/// One line of the game's state, then one for each shown screen, bubble, pickup and effect.
 	/// </summary>
 	static string State()
 	{
@@ -209,6 +209,8 @@ public static class GamePlayer
 				lines.Add("bubble" + at + " n=" + go.GetComponent<StarsRespawn>().numbers.Text);
 			else if(go.GetComponent<BonusDestroy>() != null)
 				lines.Add("pickup " + go.GetComponent<BonusDestroy>().bonusType + at);
+			else if(go.GetComponent<CFX_AutoDestructShuriken>() != null)
+				lines.Add("effect " + go.name);
 		}
 		return string.Join(Environment.NewLine, lines);
 	}

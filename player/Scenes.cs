@@ -8,7 +8,7 @@ using UnityEngine;
 public static class Scenes
 {
 	/// <summary>
-	/// The screens: objects shown by moving to CONTROLLER.SHOWPOS.
+	/// The screens and banners: objects shown by moving into view.
 	/// </summary>
 	public static readonly HashSet<string> screens = new HashSet<string>();
 
@@ -236,9 +236,11 @@ public static class Scenes
 		HighScore banner = Make("HighScore").AddComponent<HighScore>();
 		banner.effects = effects;
 		banner.HscoreAnim = Make("HscoreAnim");
+		screens.Add("HscoreAnim");
 		banner.HscoreAnim.AddComponent<Animator>();
 		banner.newHighScoreScript = high;
 		GameObject blast = Make("ChargerBlast");
+		screens.Add("ChargerBlast");
 		blast.AddComponent<Animator>();
 		blast.AddComponent<ChargerBlast>().Charge = charge.gameObject;
 		StarField starField = Make("StarField").AddComponent<StarField>();

@@ -269,11 +269,8 @@ public class JobTests
 	public void TripleBonusAddsItsSum()
 	{
 		Session s = Session.Game(1);
-		s.StopBubbles();
-		CONTROLLER.gameScore = 1000;
-		BonusDestroy triple = s.WaitForPickup("triple");
-		s.Do("wait 0.05");
-		TripleBonus sum = triple.transform.GetChild(1).GetComponent<TripleBonus>();
+		TripleBonus sum = s.Triple();
+		Transform triple = sum.transform.parent;
 		Assert.Matches(@"^\d[+-]\d$", sum.tripleText.Text);
 		int score = CONTROLLER.gameScore;
 		Assert.Contains("sound soundBonusTriple", s.Drop(triple));

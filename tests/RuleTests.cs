@@ -56,11 +56,8 @@ public class RuleTests
 	public void TripleBonusIsRefusedBelowTheMinimumOrAboveItDuringOrange()
 	{
 		Session s = Session.Game(1);
-		s.StopBubbles();
-		CONTROLLER.gameScore = 1000;
-		BonusDestroy triple = s.WaitForPickup("triple");
-		s.Do("wait 0.05");
-		TripleBonus sum = triple.transform.GetChild(1).GetComponent<TripleBonus>();
+		TripleBonus sum = s.Triple();
+		Transform triple = sum.transform.parent;
 		sum.tripleBonusValue = -13;
 		s.Drop(triple);
 		Assert.Equal(12, Charge.instance._currentLevel);

@@ -95,6 +95,19 @@ public sealed class Session
 	}
 
 	/// <summary>
+	/// From 1000 points, waits for a triple bonus (level 1 or 2) and returns its sum; the pickup is
+	/// its parent.
+	/// </summary>
+	public TripleBonus Triple()
+	{
+		StopBubbles();
+		CONTROLLER.gameScore = 1000;
+		BonusDestroy triple = WaitForPickup("triple");
+		Do("wait 0.05");
+		return triple.transform.GetChild(1).GetComponent<TripleBonus>();
+	}
+
+	/// <summary>
 	/// Stops new bubbles, so a test's catches are its own.
 	/// </summary>
 	public void StopBubbles()

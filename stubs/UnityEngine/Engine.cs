@@ -198,7 +198,7 @@ namespace UnityEngine
 		{
 			if(!active)
 			{
-				routines.RemoveAll(r => r.owner.gameObject == go);
+				routines.RemoveAll(r => r.body != null && !r.owner.gameObject.activeInHierarchy);
 				return;
 			}
 			if(!go.activeInHierarchy)
