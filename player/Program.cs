@@ -69,6 +69,29 @@ public static class GamePlayer
 		string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if(words.Length == 0)
 			return true;
+		string answer;
+		try
+		{
+			answer = Run(words);
+		}
+		catch(FormatException)
+		{
+			answer = "not a number: " + line.Trim();
+		}
+		if(answer == null)
+		{
+			Application.Quit();
+			return false;
+		}
+		Engine.Output(answer);
+		return !Application.quitRequested;
+	}
+
+	/// <summary>
+	/// What the command answers; null for quit.
+	/// </summary>
+	static string Run(string[] words)
+	{
 		string answer = "ok";
 		switch(words[0] + "/" + words.Length)
 		{
@@ -116,14 +139,12 @@ public static class GamePlayer
 				answer = State();
 				break;
 			case "quit/1":
-				Application.Quit();
-				return false;
+				return null;
 			default:
-				answer = "unknown command: " + line.Trim();
+				answer = "unknown command: " + string.Join(" ", words);
 				break;
 		}
-		Engine.Output(answer);
-		return !Application.quitRequested;
+		return answer;
 	}
 
 	/// <summary>

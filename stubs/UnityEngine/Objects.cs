@@ -35,11 +35,6 @@ namespace UnityEngine
 		{
 			return Engine.Clone((GameObject)original, position);
 		}
-
-		public override string ToString()
-		{
-			return name;
-		}
 	}
 
 	public sealed class GameObject : Object
@@ -221,12 +216,6 @@ namespace UnityEngine
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return localEulerAngles; }
-			set { localEulerAngles = value; }
-		}
-
 		/// <summary>
 		/// Setting the parent keeps the world position.
 		/// </summary>
@@ -240,8 +229,6 @@ namespace UnityEngine
 				position = world;
 			}
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index)
 		{

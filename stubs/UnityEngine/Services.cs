@@ -26,7 +26,6 @@ namespace UnityEngine
 		/// </summary>
 		public static float deltaTime;
 		public static float timeScale = 1;
-		public static float time { get { return (float)Engine.time; } }
 	}
 
 	/// <summary>
