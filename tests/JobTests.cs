@@ -55,7 +55,7 @@ public class JobTests
 		Assert.Contains("screen quitPrompt(Clone)", s.State());
 		s.Do("tap noBtn");
 		Assert.Contains("page=Play", s.State());
-		Assert.DoesNotContain("quitPrompt", s.State());
+		Assert.Null(Session.Find("quitPrompt(Clone)"));
 		Assert.Contains("quit", s.Do("tap exitBtn", "tap yesBtn"));
 		Assert.True(Application.quitRequested);
 	}
@@ -345,6 +345,7 @@ public class JobTests
 		BatteryLevel.instance.timeCount = 287;
 		s.Do("wait 1.5", "background");
 		Assert.Contains("page=Pause", s.State());
+		Assert.StartsWith("0|0|", PlayerPrefs.GetString("Level0"));
 		int score = CONTROLLER.gameScore;
 		s.Do("tap Btns1");
 		float motherShip = CONTROLLER.motherShipYPos;
