@@ -393,7 +393,7 @@ public class JobTests
 	{
 		Session s = Session.Game(0);
 		s.Do("send HighScore showMe");
-		Assert.True(Session.Find("HscoreAnim").GetComponent<Animator>().GetBool("AnimOn"));
+		Assert.Equal(1, Session.Find("HscoreAnim").GetComponent<Animator>().GetInteger("AnimOn"));
 		Assert.Equal(0, Session.Find("HscoreAnim").transform.position.y);
 		s.Do("send ChargerBlast showMe");
 		Assert.Equal(384 - 158, Session.Find("ChargerBlast").transform.position.y, 1);

@@ -186,11 +186,6 @@ namespace UnityEngine
 			return parameters.ContainsKey(name) ? (int)parameters[name] : 0;
 		}
 
-		public bool GetBool(string name)
-		{
-			return GetInteger(name) != 0;
-		}
-
 		public void AddClip(string parameter, float length, string endEvent)
 		{
 			clips.Add(new Clip { parameter = parameter, length = length, endEvent = endEvent });

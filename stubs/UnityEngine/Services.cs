@@ -8,15 +8,13 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None,
 		Escape
 	}
 
 	public enum RuntimePlatform
 	{
 		Android,
-		IPhonePlayer,
-		WindowsEditor
+		IPhonePlayer
 	}
 
 	public static class Time
