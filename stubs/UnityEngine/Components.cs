@@ -25,7 +25,6 @@ namespace UnityEngine
 		public Material material
 		{
 			get { return ownMaterial ?? (ownMaterial = new Material()); }
-			set { ownMaterial = value; }
 		}
 	}
 

@@ -13,8 +13,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		Android,
-		IPhonePlayer
+		Android
 	}
 
 	public static class Time
