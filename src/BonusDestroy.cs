@@ -124,11 +124,10 @@ public class BonusDestroy : MonoBehaviour
 			{
 				TripleBonus TripleBonusScript = (TripleBonus)transform.GetChild(1).gameObject.GetComponent("TripleBonus");
 				int batteryBonus =TripleBonusScript.tripleBonusValue;
-				// && binds tighter than ||. So a catch that would push charge over the maximum is
-				// refused only during an orange alien, while one that would drop it below the
-				// minimum is always refused.
-				if(CONTROLLER.alien_type == "orange" && (batteryBonus + Charge.instance._currentLevel) > Charge.instance.maxVal 
-				   || (batteryBonus + Charge.instance._currentLevel) < Charge.instance.minVal)
+				// During an orange alien, a catch that would push charge over the maximum or drop it
+				// below the minimum is refused, as the bubbles are.
+				if(CONTROLLER.alien_type == "orange" && ((batteryBonus + Charge.instance._currentLevel) > Charge.instance.maxVal 
+				   || (batteryBonus + Charge.instance._currentLevel) < Charge.instance.minVal))
 				{
 					// A refused triple adds no charge and no points, and the pickup stays in play.
 					Charge.instance.score(0,0);	

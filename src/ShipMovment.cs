@@ -174,6 +174,7 @@ public class ShipMovment : MonoBehaviour {
 		GameSound.instance.GameSounds(CONTROLLER.alien_type);
 		isStart=true;
 		// SHIELD START
+		BonusPlay.start=true;
 		Shield.renderer.enabled=true;
 		ShieldAnim.SetInteger("color",_color);
 		// The animator speed is the inverse of the duration, so one normalized clip runs for

@@ -258,7 +258,9 @@ public class JobTests
 		string alien = CONTROLLER.alien_type;
 		Assert.Contains("sound soundAlien" + char.ToUpper(alien[0]) + alien.Substring(1), said);
 		Assert.True(ShipMovment.instance.Shield.renderer.enabled);
-		s.Do("wait " + (alien == "red" ? 9.8 : 14.8));
+		said += s.Do("wait 1.1");
+		Assert.Single(said.Split('\n'), line => line == "animation shieldCreate");
+		s.Do("wait " + (alien == "red" ? 8.7 : 13.7));
 		Assert.Equal(alien, CONTROLLER.alien_type);
 		s.Do("wait 0.3");
 		Assert.Contains("alien=none", s.State());
@@ -389,7 +391,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void EngineEventsDriveBannerBlastStarFieldAndShield()
+	public void EngineEventsDriveBannerBlastAndStarField()
 	{
 		Session s = Session.Game(0);
 		s.Do("send HighScore showMe");
@@ -401,10 +403,6 @@ public class JobTests
 		Assert.True(Session.Find("_starField").GetComponent<ParticleSystem>().isPaused);
 		s.Do("send StarField _play");
 		Assert.False(Session.Find("_disStarField").GetComponent<ParticleSystem>().isPaused);
-		BonusPlay.start = true;
-		s.Do("wait 0.05");
-		Assert.False(BonusPlay.start);
-		Assert.True(Session.Find("shieldCreate").GetComponent<Animation>().isPlaying);
 	}
 
 	static T Find<T>() where T : Component

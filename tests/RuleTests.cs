@@ -53,26 +53,26 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void TripleBonusIsRefusedBelowTheMinimumOrAboveItDuringOrange()
+	public void TripleBonusIsRefusedOutOfRangeOnlyDuringOrange()
 	{
 		Session s = Session.Game(1);
 		TripleBonus sum = s.Triple();
 		Transform triple = sum.transform.parent;
-		sum.tripleBonusValue = -13;
-		s.Drop(triple);
-		Assert.Equal(12, Charge.instance._currentLevel);
-		Assert.True(Session.Alive(triple));
+		ShipMovment.instance.shieldAnimation(2);
+		foreach(int value in new[] { 14, -13 })
+		{
+			sum.tripleBonusValue = value;
+			s.Drop(triple);
+			Assert.Equal(12, Charge.instance._currentLevel);
+			Assert.True(Session.Alive(triple));
+		}
 		float y = triple.transform.position.y;
 		s.Do("wait 0.5");
 		Assert.True(triple.transform.position.y < y);
 
-		ShipMovment.instance.shieldAnimation(2);
-		sum.tripleBonusValue = 14;
-		s.Drop(triple);
-		Assert.Equal(12, Charge.instance._currentLevel);
 		s.Do("send Shield resetAnimation");
 		s.Drop(triple);
-		Assert.Equal(26, Charge.instance._currentLevel);
+		Assert.Equal(-1, Charge.instance._currentLevel);
 		Assert.Contains("over=True", s.State());
 	}
 

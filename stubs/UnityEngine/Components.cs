@@ -215,7 +215,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A legacy animation: Play starts its clip, which lasts length seconds.
+	/// A legacy animation: Play starts its clip, which lasts length seconds, and says so.
 	/// </summary>
 	public class Animation : Behaviour
 	{
@@ -227,6 +227,7 @@ namespace UnityEngine
 		public bool Play()
 		{
 			played = 0;
+			Debug.Log("animation " + gameObject.name);
 			return true;
 		}
 
