@@ -33,8 +33,13 @@ public class BonusDestroy : MonoBehaviour
 		maxSpeed[0] = 2;
 		maxSpeed[1] = 2.3f;
 		maxSpeed[2] = 2.5f;
-		// The level index picks the fall-speed range, so levelNum must be 0 to 2.
+		// The level index picks the fall-speed range, so levelNum must be 0 to 2. A triple, set up
+		// before Start, always takes the first and slowest range.
 		_speed = Random.Range(minSpeed[CONTROLLER.levelNum], maxSpeed[CONTROLLER.levelNum]);
+		if(bonusType == "triple")
+		{
+			_speed = Random.Range(minSpeed[0], maxSpeed[0]);
+		}
 	}
 	
 	void Awake ()

@@ -78,8 +78,8 @@ public class GameMode : MonoBehaviour {
 	{
 		CONTROLLER.currentPage = "Mode";
 		GameModeTransform.position = CONTROLLER.SHOWPOS;
-		// Places the back button 92 units left of and 59 below the top-right corner of the UI
-		// area.
+		// Places the back button 92 units left of the right edge and 59 above the bottom edge of
+		// the UI area, as GameScreen places its play and help buttons.
 		Btns[3].gameObject.transform.position = new Vector3((CONTROLLER.UIscreenPos.x-92),-(CONTROLLER.UIscreenPos.y-59),Btns[3].gameObject.transform.position.z);
 	}
 }

@@ -107,57 +107,57 @@ public class GameSound : MonoBehaviour {
 		if(soundType == "orange")
 		{
 			orangeAlien.clip = orangeAlienClip;
-			orangeAlien.audio.PlayOneShot(orangeAlienClip);
+			orangeAlien.PlayOneShot(orangeAlienClip);
 		}
 		if(soundType == "red")
 		{
 			redAlien.clip = redAlienClip;
-			redAlien.audio.PlayOneShot(redAlienClip);
+			redAlien.PlayOneShot(redAlienClip);
 		}
 		if(soundType == "single")
 		{
 			singleBonus.clip = singleBonusClip;
-			singleBonus.audio.PlayOneShot(singleBonusClip);
+			singleBonus.PlayOneShot(singleBonusClip);
 		}
 		if(soundType == "triple")
 		{
 			tripleBonus.clip = tripleBonusClip;
-			tripleBonus.audio.PlayOneShot(tripleBonusClip);
+			tripleBonus.PlayOneShot(tripleBonusClip);
 		}	
 		if(soundType == "claps")
 		{
 			claps.clip = clapsClip;
-			claps.audio.PlayOneShot(clapsClip);
+			claps.PlayOneShot(clapsClip);
 		}	
 		if(soundType == "battery")
 		{
 			batteryExplode.clip = batteryExplodeClip;
-			batteryExplode.audio.PlayOneShot(batteryExplodeClip);
+			batteryExplode.PlayOneShot(batteryExplodeClip);
 		}	
 		if(soundType == "minus")
 		{
 			minus.clip = minusClip;
-			minus.audio.PlayOneShot(minusClip);
+			minus.PlayOneShot(minusClip);
 		}	
 		if(soundType == "next")
 		{
 			nextLevel.clip = nextLevelClip;
-			nextLevel.audio.PlayOneShot(nextLevelClip);
+			nextLevel.PlayOneShot(nextLevelClip);
 		}
 		if(soundType == "plus")
 		{
 			plus.clip = plusClip;
-			plus.audio.PlayOneShot(plusClip);
+			plus.PlayOneShot(plusClip);
 		}
 		if(soundType == "takeOff")
 		{
 			takeOff.clip = takeOffClip;
-			takeOff.audio.PlayOneShot(takeOffClip);
+			takeOff.PlayOneShot(takeOffClip);
 		}
 		if(soundType == "shutDown")
 		{
 			shutDown.clip = shutDownClip;
-			shutDown.audio.PlayOneShot(shutDownClip);
+			shutDown.PlayOneShot(shutDownClip);
 		}
 		
 		}
