@@ -124,11 +124,8 @@ public class ShipMovment : MonoBehaviour {
 		_animation.resetMotherShip(1);
 		// Reset ship
 		anim.speed=1;
-		// This local shadows the field, so both animator flags are cleared without touching the
-		// field.
-		bool isHit=false;
-		anim.SetBool("crash",isHit);
-		anim.SetBool("blast",isHit);
+		anim.SetBool("crash",false);
+		anim.SetBool("blast",false);
 		
 		// Reset Shield
 		Shield.renderer.enabled=false;
@@ -196,22 +193,20 @@ public class ShipMovment : MonoBehaviour {
 	}
 	
 	public void _crash(){
-		bool isHit=true;
 		leftChargeIndicator.SetActiveRecursively(false);
 		rightChargeIndicator.SetActiveRecursively(false);
 		Shield.SetActiveRecursively(false);
-		anim.SetBool("crash",isHit);
+		anim.SetBool("crash",true);
 	}
 
 
 	//###### SHIP BLAST ON GAME OVER ######
 	public void shipBlast(){
-		bool isHit=true;
 		tail.renderer.enabled=false;
 		leftChargeIndicator.SetActiveRecursively(false);
 		rightChargeIndicator.SetActiveRecursively(false);
 		Shield.SetActiveRecursively(false);
-		anim.SetBool("blast",isHit);
+		anim.SetBool("blast",true);
 	}
 	
 	//###### BLAST ANIMATION FINISH (CALLED FROM ANIMAITON) ######
@@ -254,7 +249,7 @@ public class ShipMovment : MonoBehaviour {
 	void shipControl(){
 		// ship is not paused
 		shipPos=shipTransform.position;             // position of the ship
-		float temp=0, temp2=0;
+		float shipX=0, touchX=0;
 			
 		// wants to find the new destination?
 		if (Input.GetMouseButton(0))
@@ -267,8 +262,8 @@ public class ShipMovment : MonoBehaviour {
 			if(clickPos.y>=1)
 				return;
 			
-			temp=shipPos.x;
-			temp2=clickPos.x;
+			shipX=shipPos.x;
+			touchX=clickPos.x;
 			distance=Vector3.Distance(clickPos, shipPos);
 			
 			//###### SHIP CHARGE INDICATOR #########
@@ -279,14 +274,14 @@ public class ShipMovment : MonoBehaviour {
 			// horizontally, so small drags keep the previous direction.
 			if(xcor>=0.68f){
 				
-				if(temp==temp2){
+				if(shipX==touchX){
 					speed=0.0f;
 				}
 				
-				if(temp>temp2 && temp!=temp2){
+				if(shipX>touchX && shipX!=touchX){
 					left=true;
 					right=false;				
-				}else if(temp<temp2 && temp!=temp2){
+				}else if(shipX<touchX && shipX!=touchX){
 					right=true;
 					left=false;
 				}
@@ -296,14 +291,14 @@ public class ShipMovment : MonoBehaviour {
 		if(left){
 			speed=-8.0f;
 			// Stops at the touch x or 0.7 units inside the left edge, whichever comes first.
-			if(temp<=temp2 || shipPos.x<=CONTROLLER.toppos.x+0.7f){
+			if(shipX<=touchX || shipPos.x<=CONTROLLER.toppos.x+0.7f){
 				speed=0;
 				left=false;
 				
 			}
 		}else if(right){
 			speed=8.0f;
-			if(temp>=temp2 || shipPos.x>=CONTROLLER.toppos2.x-0.7f){
+			if(shipX>=touchX || shipPos.x>=CONTROLLER.toppos2.x-0.7f){
 				speed=0;
 				right=false;
 			}
