@@ -151,7 +151,7 @@ public class Charge : MonoBehaviour
 	public void showChargerBlast()
 	{
 		Vector3 pos = new Vector2(CONTROLLER.screenPos.x - 0.5f, CONTROLLER.screenPos.y - 1.5f);
-		GameObject Blast = (GameObject)Instantiate(DetonatorGO, pos, Quaternion.identity);
+		Instantiate(DetonatorGO, pos, Quaternion.identity);
 	}
 	
 	public void showGameOverScreen ()

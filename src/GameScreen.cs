@@ -72,7 +72,7 @@ public class GameScreen : MonoBehaviour {
 			// Cleared so the back key is ignored while the quit prompt is up.
 			CONTROLLER.currentPage = "";
 			// The quit prompt is spawned at z -0.02 so it draws in front of this screen.
-			GameObject _l = (GameObject)Instantiate (_quit, new Vector3(0, 0, -0.02f), Quaternion.identity);
+			Instantiate (_quit, new Vector3(0, 0, -0.02f), Quaternion.identity);
 		}
 	}
 	

@@ -36,8 +36,8 @@ public class HighScore : MonoBehaviour
 	{
 		// Three effects: one at the origin, and two at x 0, 1 or 2 (int Random.Range), placed half
 		// a screen below and above.
-		GameObject effectAnim = (GameObject)Instantiate(effects, new Vector3(0,0,0), Quaternion.identity);
-		effectAnim =  (GameObject)Instantiate(effects, new Vector3(Random.Range(0,3),-CONTROLLER.screenPos.y/2,0), Quaternion.identity);
-		effectAnim =  (GameObject)Instantiate(effects, new Vector3(Random.Range(0,3),CONTROLLER.screenPos.y/2,0), Quaternion.identity);
+		Instantiate(effects, new Vector3(0,0,0), Quaternion.identity);
+		Instantiate(effects, new Vector3(Random.Range(0,3),-CONTROLLER.screenPos.y/2,0), Quaternion.identity);
+		Instantiate(effects, new Vector3(Random.Range(0,3),CONTROLLER.screenPos.y/2,0), Quaternion.identity);
 	}
 }

@@ -48,7 +48,7 @@ public class NewHighScore : MonoBehaviour
 	
 	void newHighScoreCelebration ()
 	{
-		GameObject effectAnim = (GameObject)Instantiate(effects, new Vector3(0,0,0), Quaternion.identity);
+		Instantiate(effects, new Vector3(0,0,0), Quaternion.identity);
 	}
 	
 	/// <summary>

@@ -57,7 +57,7 @@ public class NextLevelAnimation : MonoBehaviour
 			CONTROLLER.levelNum++;
 			BatteryLevel.instance.countTime = false;
 			
-			GameObject cloneFireworks = (GameObject)Instantiate(fireworks, new Vector3(0,0,0), Quaternion.identity);
+			Instantiate(fireworks, new Vector3(0,0,0), Quaternion.identity);
 			StartCoroutine("showNextLevel");
 		}
 		

@@ -35,7 +35,7 @@ public class Replay : MonoBehaviour
 			}else if(control == 1)
 			{
 				CONTROLLER.currentPage = string.Empty;
-				GameObject GO = (GameObject)Instantiate(_quit, new Vector3(0,0, -0.02f), Quaternion.identity);
+				Instantiate(_quit, new Vector3(0,0, -0.02f), Quaternion.identity);
 			}
 		}
 	}

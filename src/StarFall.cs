@@ -69,7 +69,7 @@ public class StarFall : MonoBehaviour {
 	void split(float _maximum){
 		if(initWid<=_maximum-diff){
 			initWid+=diff;
-			CONTROLLER.refPoints.Add((float)initWid);
+			CONTROLLER.refPoints.Add(initWid);
 			split(_maximum);
 		}
 	}

@@ -189,7 +189,6 @@ public class StarsRespawn : MonoBehaviour {
 	private int  randomSprite ()
 	{
 		// Picks one of five bubble looks, "State 0" to "State 4".
-		int random=UnityEngine.Random.Range(0,5);
-		return random;
+		return UnityEngine.Random.Range(0,5);
 	}
 }

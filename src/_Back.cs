@@ -21,7 +21,7 @@ public class _Back : MonoBehaviour {
 			if(CONTROLLER.currentPage == "Play")
 			{
 				CONTROLLER.currentPage = "";
-				GameObject _l = (GameObject)Instantiate (_quit, new Vector3(0, 0, -0.02f), Quaternion.identity);
+				Instantiate (_quit, new Vector3(0, 0, -0.02f), Quaternion.identity);
 			}else if(CONTROLLER.currentPage == "Mode")
 			{
 				if(GameMode.instance != null)
