@@ -17,7 +17,7 @@ public class StarsRespawn : MonoBehaviour {
 	private bool gameOver;
 	public bool isTriggered;
 	private bool checkCollision;
-	private StarsRespawn someScript;
+	private StarsRespawn otherStar;
 	
 	void Start () 
 	{
@@ -94,14 +94,14 @@ public class StarsRespawn : MonoBehaviour {
 			GameObject go = other.gameObject;
 			if ( this.gameObject != go ){
 				Vector3 temp=new Vector3(0f,0f,0f);
-				someScript = go.GetComponent("StarsRespawn") as StarsRespawn;
+				otherStar = go.GetComponent("StarsRespawn") as StarsRespawn;
 				// When a faster, untriggered bubble overlaps this one, this bubble jumps 0.8 above
 				// it and the other takes this one's place, so bubbles do not stack.
-				if(someScript._speed >= this._speed && !someScript.isTriggered){
+				if(otherStar._speed >= this._speed && !otherStar.isTriggered){
 					temp=this.gameObject.transform.position;
 					this.gameObject.transform.position=new Vector3(this.gameObject.transform.position.x,go.transform.position.y+0.8f,this.gameObject.transform.position.z);
 					go.transform.position=temp;
-					someScript.isTriggered=true;
+					otherStar.isTriggered=true;
 					this.isTriggered=true;
 				}
 				
@@ -115,14 +115,14 @@ public class StarsRespawn : MonoBehaviour {
 			GameObject go = other.gameObject;
 			if ( this.gameObject != go ){
 				float temp=0f;
-				someScript = go.GetComponent("StarsRespawn") as StarsRespawn;
+				otherStar = go.GetComponent("StarsRespawn") as StarsRespawn;
 				// On first contact the two bubbles swap speeds; isTriggered stops the pair from
 				// swapping back until resetTrigger runs.
-				if(someScript._speed >= this._speed && !someScript.isTriggered){
+				if(otherStar._speed >= this._speed && !otherStar.isTriggered){
 					temp=this._speed;
-					this._speed=someScript._speed;
-					someScript._speed=temp;
-					someScript.isTriggered=true;
+					this._speed=otherStar._speed;
+					otherStar._speed=temp;
+					otherStar.isTriggered=true;
 					this.isTriggered=true;
 				}
 				
